@@ -9,8 +9,8 @@ public class Arrow : MonoBehaviour
 
 	void Update() 
 	{
-		// Only LoadingPath1/2 and UnloadingPath1/2 are checked; when none exist objectToLookAt
-		// keeps its previous target.
+		// The last of LoadingPath1/2/3 or UnloadingPath1/2/3 showing wins; when none exist
+		// objectToLookAt keeps its previous target.
 		if (GameObject.Find ("LV")) 
 		{
 			// Lookingat LV
@@ -22,9 +22,9 @@ public class Arrow : MonoBehaviour
 			{
 				objectToLookAt = GameObject.Find ("LoadingPath2").transform;
 			}
-			if (GameObject.Find ("LoadingPath2")) 
+			if (GameObject.Find ("LoadingPath3")) 
 			{
-				objectToLookAt = GameObject.Find ("LoadingPath2").transform;
+				objectToLookAt = GameObject.Find ("LoadingPath3").transform;
 			}
 		}
 
@@ -39,9 +39,9 @@ public class Arrow : MonoBehaviour
 			{
 				objectToLookAt = GameObject.Find ("UnloadingPath2").transform;
 			}
-			if (GameObject.Find ("UnloadingPath2")) 
+			if (GameObject.Find ("UnloadingPath3")) 
 			{
-				objectToLookAt = GameObject.Find ("UnloadingPath2").transform;
+				objectToLookAt = GameObject.Find ("UnloadingPath3").transform;
 			}
 		}
 		transform.LookAt( objectToLookAt );

@@ -15,12 +15,13 @@ public class GameObjectives : MonoBehaviour
 	
 	void Update () 
 	{	
+		EnableNextTask ();
 	}
 
 	void GetSelectedLevel()
 	{
-		// LevelID is 1-based; level 1 maps to child 0 of "Levels". An unset key gives index -1.
-		currentLevel = GameObject.Find ("Levels").transform.GetChild (PlayerPrefs.GetInt ("LevelID") - 1).gameObject;
+		// "level" is 1-based; level 1 maps to child 0 of "Levels".
+		currentLevel = GameObject.Find ("Levels").transform.GetChild (PlayerPrefs.GetInt ("level") - 1).gameObject;
 		currentLevel.SetActive (true);
 		currentLevel.transform.GetChild (currentTaskIndex).gameObject.SetActive (true);
 		// Uses child 0's name, which matches currentTaskIndex only because it starts at 0.

@@ -18,7 +18,7 @@ public class MainManager : MonoBehaviour {
             MainMenuCanvas.SetActive(true);
             TruckSelection.SetActive(false);
         }
-        Debug.Log(LevelSelection.BackToTruckSelectionCheck);
+        Debug.Log(SelectLevel.BackToTruckSelectionCheck);
     }
 	
 }

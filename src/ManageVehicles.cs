@@ -81,7 +81,7 @@ public class ManageVehicles : MonoBehaviour
 	public void StopTrain()
 	{
 		foreach (Transform child in Train.transform) {
-			Train.GetComponentInChildren<TrainWayPointFollow>().speed=0;
+			child.GetComponent<TrainWayPointFollow>().speed=0;
 			TrainSlider.GetComponent<Slider>().value=0;
 		} 
 	}

@@ -36,7 +36,6 @@ public class SelectLevel : MonoBehaviour {
 
 	void Start () {
 		BackToTruckSelectionCheck=0;
-		LevelSelectionScript.BackToTruckSelectionCheck=0;
 		// GetInt returns 0 for a missing key, so a first run seeds level 1 as unlocked.
 		if(PlayerPrefs.GetInt("UnlockedLevel")==0)
 		{
@@ -106,8 +105,7 @@ public class SelectLevel : MonoBehaviour {
 	public void backButtonAction()
 	{
 		asCLick.Play();
-		// Both static flags stay set across the scene load until Start resets them to 0.
-		LevelSelectionScript.BackToTruckSelectionCheck=1;
+		// The static flag stays set across the scene load until Start resets it to 0.
 		Debug.Log("Backkkkkkkk");
 		BackToTruckSelectionCheck=1;
 		Application.LoadLevel("MainMenu");

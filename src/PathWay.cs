@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A track: its child transforms are the nodes, in order.
+/// </summary>
+public class PathWay : MonoBehaviour {
+}
