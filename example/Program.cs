@@ -43,6 +43,7 @@ static class Program
 		switcher.cars = new[] { Make("SnowPlow1", manager.TruckSelection), Make("SnowPlow2", manager.TruckSelection, false) };
 		Start();
 		Console.WriteLine("menu shows: " + manager.MainMenuCanvas.activeSelf + ", train choice shows: " + manager.TruckSelection.activeSelf);
+		// The menu's Play button opens the train choice.
 		manager.MainMenuCanvas.SetActive(false);
 		manager.TruckSelection.SetActive(true);
 		switcher.SwitchRight();
