@@ -59,8 +59,7 @@ public class SelectLevel : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only this method sets LevelNo, which PlayButtonAction checks; Left/RightButton change only
-	/// currentSelectedLevel.
+	/// This method and Left/RightButton set LevelNo, which PlayButtonAction checks.
 	/// </summary>
 	public void SelectGameLevel(int level){
 		currentSelectedLevel = level ;
@@ -72,9 +71,9 @@ public class SelectLevel : MonoBehaviour {
 	
 	void disableLocksForUnlockedLevels()
 	{
-		// Hides locks on the first levelUnlockedNo buttons; locksPerLevelButton must have at least
-		// that many entries. Locks are never re-shown here.
-		for(int i=0;i<GameConstants.levelUnlockedNo;i++)
+		// Hides locks on the first levelUnlockedNo buttons; beating the last level unlocks one past
+		// them. Locks are never re-shown here.
+		for(int i=0;i<GameConstants.levelUnlockedNo && i<locksPerLevelButton.Length;i++)
 		{
 			locksPerLevelButton[i].gameObject.SetActive(false);
 		}
@@ -145,6 +144,7 @@ public class SelectLevel : MonoBehaviour {
 		if(currentSelectedLevel > 1){
 			currentSelectedLevel -- ;
 		}
+		LevelNo=currentSelectedLevel;
 		UpdateLevelImages();
 	}
 	public void RightButton(){
@@ -153,6 +153,7 @@ public class SelectLevel : MonoBehaviour {
 		if(currentSelectedLevel < LevelImages.Length){
 			currentSelectedLevel ++;
 		}
+		LevelNo=currentSelectedLevel;
 		UpdateLevelImages();
 	}
 	

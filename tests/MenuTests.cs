@@ -103,13 +103,20 @@ namespace Tests
 			}
 			Assert.Equal("Level4", select.mainImage.sprite.name);
 
-			select.SelectGameLevel(4);
 			select.PlayButtonAction();
 			Assert.True(Shown(select.lockDialouge));
-			select.SelectGameLevel(3);
+			select.LockedOkButton();
+			select.LeftButton();
 			select.PlayButtonAction();
 			Assert.Equal(3, PlayerPrefs.GetInt("level"));
 			Assert.Equal("GamePlay", Application.loadedLevelName);
+
+			// GameOver unlocks level 11 once level 10 is beaten.
+			Application.LoadLevel("Test");
+			PlayerPrefs.SetInt("UnlockedLevel", 11);
+			select = LevelSelection(10);
+			select.RightButton();
+			Assert.True(!Locked(select, 10) && select.objectiveText.text == "-Park Drill \n-Drill 1 Stone");
 		}
 	}
 }
