@@ -9,18 +9,18 @@ public class CraneCollisionPoint : MonoBehaviour {
     public string Tagg;
 
 
-	void OnTriggerEnter(Collider colss){
-        if (colss.gameObject.tag.Equals(Tagg))
+	void OnTriggerEnter(Collider cols){
+        if (cols.gameObject.tag.Equals(Tagg))
         {
             Debug.Log("PickNow");
             // The hinge joint is linked to the body before it is switched on, and the body is made
             // non-kinematic so it swings from the hook.
-            JointObj.GetComponent<HingeJoint>().connectedBody = colss.gameObject.GetComponent<Rigidbody>();
+            JointObj.GetComponent<HingeJoint>().connectedBody = cols.gameObject.GetComponent<Rigidbody>();
             JointObj.SetActive(true);
           
-			colss.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
+			cols.gameObject.GetComponent<Rigidbody> ().isKinematic = false;
             // Retagging means this trigger will not attach the same object again.
-            colss.gameObject.tag = "cargoNext";
+            cols.gameObject.tag = "cargoNext";
             if (gameObject.GetComponent<AudioSource>() != null)
             {
                 gameObject.GetComponent<AudioSource>().Play();

@@ -9,10 +9,10 @@ public class LevelTime : MonoBehaviour {
     private float minutes;
     private float seconds;
     private float hours;
-    Text textMesh;
+    Text timeText;
 	void Start () {
 
-        textMesh = gameObject.GetComponent<Text>();
+        timeText = gameObject.GetComponent<Text>();
         setLevelTime();
         
 
@@ -27,7 +27,7 @@ public class LevelTime : MonoBehaviour {
             
             Application.LoadLevel("GameOver");
         }
-        calculateTimeValeus();
+        calculateTimeValues();
         string timeString = string.Empty;
        // minutes and hours are running totals, so each is shown only once it is above 1. For 500
        // s: minutes 8.33 shows as 8, seconds 500 % 60 = 20, text "8:20".
@@ -41,9 +41,9 @@ public class LevelTime : MonoBehaviour {
         }
         // Seconds are not zero-padded, so 65 s displays as "1:5".
         timeString += (int)seconds;
-        textMesh.text = timeString;
+        timeText.text = timeString;
 	}
-    void calculateTimeValeus()
+    void calculateTimeValues()
     {
         minutes = (levelTime / 60);
         hours = (minutes / 60);

@@ -31,10 +31,10 @@ public class ManageVehicles : MonoBehaviour
 
 	void FixedUpdate()
 	{	
-		MoveSlider_Trian();
+		MoveSlider_Train();
 	}
 
-	void MoveSlider_Trian (){
+	void MoveSlider_Train (){
 		// Train stays null when no entry in SnowTrains matches "Truck", so this loop would throw.
 		foreach (TrainWayPointFollow child in Train.GetComponentsInChildren<TrainWayPointFollow>())
 		{
@@ -52,11 +52,11 @@ public class ManageVehicles : MonoBehaviour
 
 	// Train icon Selection in Task Mode
 	public void ActiveTrain(){
-		for(int range=0;range<SnowTrains.Length;range++){
-			if (SnowTrains[range].gameObject.name.Equals(PlayerPrefs.GetString("Truck")))
+		for(int i=0;i<SnowTrains.Length;i++){
+			if (SnowTrains[i].gameObject.name.Equals(PlayerPrefs.GetString("Truck")))
 			{
-				SnowTrains[range].gameObject.SetActive(true);
-				Train = SnowTrains [range].gameObject;
+				SnowTrains[i].gameObject.SetActive(true);
+				Train = SnowTrains [i].gameObject;
 			}
 		}	
 	}

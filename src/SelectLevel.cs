@@ -124,8 +124,8 @@ public class SelectLevel : MonoBehaviour {
 			lockImage.gameObject.SetActive(true);
 		}
 		
-		foreach(Image i1 in levelButtons){
-			i1.color = Color.white;
+		foreach(Image levelButton in levelButtons){
+			levelButton.color = Color.white;
 		}
 		// currentSelectedLevel must be between 1 and levelButtons.Length.
 		levelButtons[currentSelectedLevel - 1 ].color = Color.gray;
