@@ -60,7 +60,7 @@ public class CameraSwitcher1 : MonoBehaviour {
 	public void PlayButton(){
         // The selected truck is stored by its GameObject name, and is saved before the scene load
         // so it survives it.
-        PlayerPrefs.SetString("Truck",cars[currentIndex].name.ToString());
+        PlayerPrefs.SetString("Truck",cars[currentIndex].name);
         PlayerPrefs.Save();
         Debug.Log(PlayerPrefs.GetString("Truck"));
         Application.LoadLevel("LevelSelection");

@@ -169,10 +169,10 @@ public class GameControls : MonoBehaviour
 	}
 	public void OnGear(Image gearImage)
 	{
-		if ((gearImage.sprite.name).Contains ("Drive")) {
+		if (gearImage.sprite.name.Contains ("Drive")) {
 			// Loads from Resources, so the sprites must live under Resources/2D.
 			gearImage.sprite = Resources.Load <Sprite> ("2D/Reverse");
-		} else if ((gearImage.sprite.name).Contains ("Reverse")) {
+		} else if (gearImage.sprite.name.Contains ("Reverse")) {
 			gearImage.sprite = Resources.Load <Sprite> ("2D/Drive");
 		}
 	}

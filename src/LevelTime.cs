@@ -55,8 +55,7 @@ public class LevelTime : MonoBehaviour {
     /// the level fails on its first frame.
     /// </summary>
     void setLevelTime(){
-        int lvlIndex = PlayerPrefs.GetInt("level");
-        switch (lvlIndex)
+        switch (PlayerPrefs.GetInt("level"))
         {
             case 0:
                 levelTime = 1000;
